@@ -30,7 +30,7 @@ public class GameStatusHolder : MonoBehaviour
 	byte[] itsWorkData;
 	int itsWorkOffset;
 
-	readonly byte itsPrefsRevision = 0;
+	readonly byte itsPrefsRevision = 1;
 	int itsLoadPrefsRevision = -1;
 	/// <summary>
 	/// Fifteen slots so that every 4-bit id 0..14 maps to a section, and 15 ends the list.

@@ -62,8 +62,8 @@ public class GameStatusSortie : GameStatus
 	}
 	public void SetClearCount(int theValue)
 	{
-		// Unlike the other setters, this one neither clamps nor marks an update.
-		itsClearCount = theValue;
+		itsClearCount = Mathf.Clamp(theValue, 0, itsClearLimit);
+		itsUpdateMark();
 	}
 	public int AreaClear()
 	{
