@@ -1,6 +1,4 @@
 // Stand-in for Unity's engine, not the engine: plays the editor's Play mode.
-using System.Linq;
-
 namespace UnityEngine
 {
 	public enum RuntimePlatform
@@ -40,9 +38,9 @@ namespace UnityEngine
 		/// </summary>
 		public static void Quit()
 		{
-			foreach ( GameObject tGameObject in GameObject.itsGameObjects.ToList() )
+			foreach ( GameObject tGameObject in GameObject.itsGameObjects )
 			{
-				foreach ( MonoBehaviour tComponent in tGameObject.RefComponents().ToList() )
+				foreach ( MonoBehaviour tComponent in tGameObject.RefComponents() )
 				{
 					GameObject.SendMessage( tComponent, "OnApplicationQuit" );
 				}

@@ -47,7 +47,7 @@ namespace UnityEngine
 
 			if ( itsActive )
 			{
-				foreach ( MonoBehaviour tComponent in itsComponents.ToList() )
+				foreach ( MonoBehaviour tComponent in itsComponents )
 				{
 					Awake( tComponent );
 				}
