@@ -28,16 +28,14 @@ public class GameStatusHolderTests : SceneTest
 	{
 		string tPath = Path.Combine( itsSaveFolder, "Open" );
 		OpenNew( "Open" ).SetWalkSpeed( 2 );
-		itsHolder.CloseStatus();
-		itsHolder.OpenStatus( "Open" );
+		Reopen( "Open" );
 		Assert.Equal( 2, itsHolder.GetWalkSpeed() );
 
 		// A mark in the unused tail of the record stays unless the record is written again.
 		byte[] tRecord = File.ReadAllBytes( tPath );
 		tRecord[4095] = 0x5A;
 		File.WriteAllBytes( tPath, tRecord );
-		itsHolder.CloseStatus();
-		itsHolder.OpenStatus( "Open" );
+		Reopen( "Open" );
 		itsHolder.SetWalkSpeed( 6 );
 		itsHolder.DiscardStatus();
 		Assert.Equal( tRecord, File.ReadAllBytes( tPath ) );
