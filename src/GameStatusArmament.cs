@@ -95,7 +95,8 @@ public class GameStatusArmament : GameStatus
 			itsWreckCount[tIndex] = itsGetInt( 21 );
 		}
 
-		for ( int tIndex = 0; tIndex < 100; tIndex++ )
+		// One past the list, so a full list still reads its terminator.
+		for ( int tIndex = 0; tIndex <= 100; tIndex++ )
 		{
 			int tId = itsGetInt( 7 );
 			if ( tId == 127 )

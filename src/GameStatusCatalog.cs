@@ -17,7 +17,8 @@ public class GameStatusCatalog : GameStatus
 
 	public override void LoadStatus()
 	{
-		for ( int tIndex = 0; tIndex < 100; tIndex++ )
+		// One past the list, so a full list still reads its terminator.
+		for ( int tIndex = 0; tIndex <= 100; tIndex++ )
 		{
 			int tId = itsGetInt( 7 );
 			if ( tId == 127 )

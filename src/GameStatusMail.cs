@@ -25,10 +25,13 @@ public class GameStatusMail : GameStatus
 
 	public override void LoadStatus()
 	{
-		for ( int tIndex = 0; tIndex < 1024; tIndex++ )
+		// The default entries of InitializeStatus would otherwise stay behind a shorter log.
+		ClearMailLog();
+
+		for ( int tIndex = 0; tIndex <= 1024; tIndex++ )
 		{
-			// A 511 terminator stops the read. A full log of 1024 entries is read without one,
-			// which matches SaveStatus always writing a terminator.
+			// A 511 terminator stops the read. The bound is one past the log, so a full log of
+			// 1024 entries still reads the terminator that SaveStatus always writes.
 			int tId = itsGetInt( 9 );
 			if ( tId == 511 )
 			{
@@ -126,9 +129,10 @@ public class GameStatusMail : GameStatus
 	{
 		int tListShift = 0;
 
-		for ( int tIndex = 0; tIndex < 1024; tIndex++ )
+		// The end of a full log reads as a terminator, so its vacated tail is filled too.
+		for ( int tIndex = 0; tIndex <= 1024; tIndex++ )
 		{
-			int tMailId = itsMailLog[tIndex];
+			int tMailId = ( tIndex < 1024 ) ? itsMailLog[tIndex] : 511;
 
 			if ( tMailId == 511 )
 			{

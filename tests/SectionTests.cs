@@ -116,7 +116,38 @@ public class SectionTests : SceneTest
 		tMail.ClearMailLog();
 		Assert.Equal( 0, tMail.GetUnreadCount() );
 		tMail.AddMailLog( 40, false );
+		Reopen( "Mail" );
+
 		Assert.Equal( 40, tMail.GetMailLog( 0, false ) );
+		Assert.Equal( 0, tMail.GetUnreadCount() );
+	}
+
+	[Fact]
+	public void FullListsKeepTheSectionsAfterThem()
+	{
+		OpenNew( "Full" );
+		itsHolder.RefMailStatus().AddMailLog( 205, false );
+		for ( int tId = 0; tId < 100; tId++ )
+		{
+			itsHolder.RefArmamentStatus().AddOccurrence( tId );
+			itsHolder.RefCatalogStatus().AddOccurrence( tId );
+		}
+		for ( int tCount = 0; tCount < 1024; tCount++ )
+		{
+			itsHolder.RefMailStatus().AddMailLog( 7, false );
+		}
+		itsHolder.RefStrategyStatus().SetStrategyLevel( 5 );
+		Reopen( "Full" );
+
+		Assert.Equal( 99, itsHolder.RefArmamentStatus().GetOccurrence( 99 ) );
+		Assert.Equal( 99, itsHolder.RefCatalogStatus().GetOccurrence( 99 ) );
+		Assert.Equal( 7, itsHolder.RefMailStatus().GetMailLog( 1023, false ) );
+		Assert.Equal( 5, itsHolder.RefStrategyStatus().GetStrategyLevel() );
+
+		itsHolder.RefMailStatus().ResetMailLog();
+		itsHolder.RefMailStatus().AddMailLog( 8, false );
+		Assert.Equal( 7, itsHolder.RefMailStatus().GetMailLog( 1022, false ) );
+		Assert.Equal( 8, itsHolder.RefMailStatus().GetMailLog( 1023, false ) );
 	}
 
 	[Fact]
