@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public static class BitArrayUtil
 {
-	private static readonly byte[] theBitTableP = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
-	private static readonly byte[] theBitTableN = new byte[] { 0xFE, 0xFD, 0xFB, 0xF7, 0xEF, 0xDF, 0xBF, 0x7F };
+	private static readonly byte[] itsBitTableP = new byte[] { 0x01, 0x02, 0x04, 0x08, 0x10, 0x20, 0x40, 0x80 };
+	private static readonly byte[] itsBitTableN = new byte[] { 0xFE, 0xFD, 0xFB, 0xF7, 0xEF, 0xDF, 0xBF, 0x7F };
 
 	public static void SetBit( byte[] theByteArrey, int thePosition, bool theValue )
 	{
@@ -18,11 +18,11 @@ public static class BitArrayUtil
 		{
 			if ( theValue )
 			{
-				theByteArrey[tIndex] |= theBitTableP[tOffset];
+				theByteArrey[tIndex] |= itsBitTableP[tOffset];
 			}
 			else
 			{
-				theByteArrey[tIndex] &= theBitTableN[tOffset];
+				theByteArrey[tIndex] &= itsBitTableN[tOffset];
 			}
 		}
 		else
@@ -40,7 +40,7 @@ public static class BitArrayUtil
 
 		if ( tIndex < theByteArrey.Length )
 		{
-			tBit = 0 < ( theByteArrey[tIndex] & theBitTableP[tOffset] );
+			tBit = 0 < ( theByteArrey[tIndex] & itsBitTableP[tOffset] );
 		}
 		else
 		{
