@@ -53,9 +53,9 @@ public class GameStatusHolder : MonoBehaviour
 		itsGameStatus[6] = new GameStatusWeakling();
 
 		// Unused ids get a base section that writes nothing, so SaveStatus rewinds their ids.
-		for ( int tShift = 7; tShift < 15; tShift++ )
+		for ( int tIndex = 7; tIndex < 15; tIndex++ )
 		{
-			itsGameStatus[tShift] = new GameStatus();
+			itsGameStatus[tIndex] = new GameStatus();
 		}
 
 		for ( int tIndex = 0; tIndex < 15; tIndex++ )
@@ -72,7 +72,7 @@ public class GameStatusHolder : MonoBehaviour
 	/// </summary>
 	public string TestEntryName( string theFileName )
 	{
-		string tOriginalCheck = string.Empty;
+		string tEntryName = string.Empty;
 
 		itsUserData.SetFileName( theFileName );
 		itsWorkData = itsUserData.ReadBytes();
@@ -89,11 +89,11 @@ public class GameStatusHolder : MonoBehaviour
 					tBuffer[i] = itsWorkData[4 + i];
 				}
 
-				tOriginalCheck = System.Text.Encoding.UTF8.GetString( tBuffer );
+				tEntryName = System.Text.Encoding.UTF8.GetString( tBuffer );
 			}
 		}
 
-		return tOriginalCheck;
+		return tEntryName;
 	}
 
 	public void OpenStatus( string theFileName )
@@ -145,9 +145,9 @@ public class GameStatusHolder : MonoBehaviour
 	void LoadStatus()
 	{
 		// Every section is reset first, so sections absent from the file keep their defaults.
-		foreach ( GameStatus tAction in itsGameStatus )
+		foreach ( GameStatus tStatus in itsGameStatus )
 		{
-			tAction.InitializeStatus();
+			tStatus.InitializeStatus();
 		}
 
 		itsDataAvailFlag = false;
@@ -209,9 +209,9 @@ public class GameStatusHolder : MonoBehaviour
 					LogHandler.DisplayLog( "Loading status failed. " + e.Message );
 				}
 
-				foreach ( GameStatus tAction in itsGameStatus )
+				foreach ( GameStatus tStatus in itsGameStatus )
 				{
-					tAction.InitializeStatus();
+					tStatus.InitializeStatus();
 				}
 
 				itsDataUpdateFlag = true;
@@ -343,9 +343,9 @@ public class GameStatusHolder : MonoBehaviour
 			itsMeddlerMode = itsDefaultMeddlerMode;
 			itsWalkSpeed = itsDefaultWalkSpeed;
 
-			foreach ( GameStatus tAction in itsGameStatus )
+			foreach ( GameStatus tStatus in itsGameStatus )
 			{
-				tAction.InitializeStatus();
+				tStatus.InitializeStatus();
 			}
 			
 			// SaveStatus only writes in the CLOSE phase, so the phase is switched around it.

@@ -65,9 +65,9 @@ public class GameStatusMigrator : MonoBehaviour
 		if(itsOldPrefs != null && 2 <= itsOldPrefs.Length)
 		{
 			// The two rig levels are stored in reverse order: index 1 is passed first.
-			var theArm1 = (GameStatusArmament.enumArmamentRigLevel)itsOldPrefs[1];
-			var theArm2 = (GameStatusArmament.enumArmamentRigLevel)itsOldPrefs[0];
-			theArmamentStatus.SetRigLevel(theArm1, theArm2);
+			var theCurrentRigLevel = (GameStatusArmament.enumArmamentRigLevel)itsOldPrefs[1];
+			var theNextRigLevel = (GameStatusArmament.enumArmamentRigLevel)itsOldPrefs[0];
+			theArmamentStatus.SetRigLevel(theCurrentRigLevel, theNextRigLevel);
 		}
 		GetOldPrefs("01B00");
 		if(itsOldPrefs != null && 9 <= itsOldPrefs.Length)

@@ -12,46 +12,46 @@ public class PrefsMigrator : MonoBehaviour
 	}
 	private void MigrateStatus()
 	{
-		GameStatusHolder itsUserData = GetComponent<GameStatusHolder>();
-		GameStatusMigrator itsMigrator = GetComponent<GameStatusMigrator>();
+		GameStatusHolder theStatusHolder = GetComponent<GameStatusHolder>();
+		GameStatusMigrator theMigrator = GetComponent<GameStatusMigrator>();
 		LogHandler.DisplayLog("Migrate start");
 		for(int theOldIndex = 0; theOldIndex < 9; theOldIndex++)
 		{
 			LogHandler.DisplayLog("Migrate try " + (theOldIndex + 1));
-			string theOldEntryName = itsMigrator.TestOldStatus(theOldIndex);
+			string theOldEntryName = theMigrator.TestOldStatus(theOldIndex);
 			// Only old slots with an entry name are migrated. Old slot n goes to file
 			// GameStatus(n+1).
 			if(theOldEntryName != string.Empty)
 			{
 				string theFileName = itsFileNameTable[theOldIndex];
-				if(itsUserData.TestEntryName(theFileName) == string.Empty)
+				if(theStatusHolder.TestEntryName(theFileName) == string.Empty)
 				{
 					LogHandler.DisplayLog("Migrate hit(new) " + theOldEntryName);
-					itsUserData.MakeEntry(theFileName, theOldEntryName);
-					itsUserData.OpenStatus(theFileName);
-					itsMigrator.LoadOldStatus(itsUserData, theOldIndex);
-					itsUserData.CloseStatus();
+					theStatusHolder.MakeEntry(theFileName, theOldEntryName);
+					theStatusHolder.OpenStatus(theFileName);
+					theMigrator.LoadOldStatus(theStatusHolder, theOldIndex);
+					theStatusHolder.CloseStatus();
 				}
 				else
 				{
-					itsUserData.OpenStatus(theFileName);
+					theStatusHolder.OpenStatus(theFileName);
 					// Existing files with prefs revision below 1 are re-created from the old data;
 					// newer files are kept and the opened status is discarded.
-					if(itsUserData.RefLoadPrefsRevision() < 1)
+					if(theStatusHolder.RefLoadPrefsRevision() < 1)
 					{
 						// The status is closed before MakeEntry recreates the file, then reopened
 						// to load into it.
-						itsUserData.CloseStatus();
+						theStatusHolder.CloseStatus();
 						LogHandler.DisplayLog("Migrate hit(update) " + theOldEntryName);
-						itsUserData.MakeEntry(theFileName, theOldEntryName);
-						itsUserData.OpenStatus(theFileName);
-						itsMigrator.LoadOldStatus(itsUserData, theOldIndex);
-						itsUserData.CloseStatus();
+						theStatusHolder.MakeEntry(theFileName, theOldEntryName);
+						theStatusHolder.OpenStatus(theFileName);
+						theMigrator.LoadOldStatus(theStatusHolder, theOldIndex);
+						theStatusHolder.CloseStatus();
 					}
 					else
 					{
 						LogHandler.DisplayLog("Migrate rejected " + theOldEntryName);
-						itsUserData.DiscardStatus();
+						theStatusHolder.DiscardStatus();
 					}
 				}
 			}

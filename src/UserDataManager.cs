@@ -17,24 +17,24 @@ public class UserDataManager : MonoBehaviour
 	private bool itsFileAvailFlag;
 	void Awake()
 	{
-		string itsFolderBase = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+		string theFolderBase = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
 		bool platformIsMac = Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor;
-		string macDocPath;
+		string theDocumentsPath;
 		if(platformIsMac)
 		{
 			// On macOS the base folder may not be Documents itself, so its Documents subfolder is
 			// used when one exists.
-			macDocPath = Path.Combine(itsFolderBase, "Documents");
-			if(!Directory.Exists(macDocPath))
+			theDocumentsPath = Path.Combine(theFolderBase, "Documents");
+			if(!Directory.Exists(theDocumentsPath))
 			{
-				macDocPath = itsFolderBase;
+				theDocumentsPath = theFolderBase;
 			}
 		}
 		else
 		{
-			macDocPath = itsFolderBase;
+			theDocumentsPath = theFolderBase;
 		}
-		itsFolderPath = Path.Combine(Path.Combine(macDocPath, "fenrilix"), itsFolderName);
+		itsFolderPath = Path.Combine(Path.Combine(theDocumentsPath, "fenrilix"), itsFolderName);
 		if(!Directory.Exists(itsFolderPath))
 		{
 			try
@@ -54,7 +54,7 @@ public class UserDataManager : MonoBehaviour
 			// copied once to the new path; copy errors are ignored.
 			if(platformIsMac && !File.Exists(itsFilePath))
 			{
-				string srcFolderBase = Path.Combine(itsFolderBase, "fenrilix");
+				string srcFolderBase = Path.Combine(theFolderBase, "fenrilix");
 				string srcFolderPath = Path.Combine(srcFolderBase, itsFolderName);
 				string srcFilePath = Path.Combine(srcFolderPath, itsFileName);
 				if(File.Exists(srcFilePath))
