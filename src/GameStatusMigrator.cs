@@ -44,7 +44,7 @@ public class GameStatusMigrator : MonoBehaviour
 		if(itsOldPrefs != null && 1 <= itsOldPrefs.Length)
 		{
 			// The old walk speed is stored one higher than the new one.
-			theStatusHolder.SetWalkSpeed((int)itsOldPrefs[0] - 1);
+			theStatusHolder.SetWalkSpeed(itsOldPrefs[0] - 1);
 		}
 		// Armament
 		GameStatusArmament theArmamentStatus = theStatusHolder.RefArmamentStatus();
@@ -123,7 +123,7 @@ public class GameStatusMigrator : MonoBehaviour
 		GetOldPrefs("05A99");
 		if(itsOldPrefs != null && 2 <= itsOldPrefs.Length)
 		{
-			theNpcStatus.SetOption1(4, Mathf.Max((int)itsOldPrefs[1] - 1, 0));
+			theNpcStatus.SetOption1(4, Mathf.Max(itsOldPrefs[1] - 1, 0));
 			theNpcStatus.SetOption2(4, itsOldPrefs[0]);
 		}
 		GetOldPrefs("05A07");
