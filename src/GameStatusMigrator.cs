@@ -145,12 +145,12 @@ public class GameStatusMigrator : MonoBehaviour
 		GetOldPrefs("00A00");
 		if(itsOldPrefs != null && 4 <= itsOldPrefs.Length)
 		{
+			// SetCurrentArea clamps against the short level, so the short level has to be set
+			// first.
 			theSortieStatus.SetShortLevel(itsOldPrefs[0]);
 			theSortieStatus.SetCurrentArea(itsOldPrefs[1]);
 			// The last area starts equal to the current area.
 			theSortieStatus.SetLastArea(itsOldPrefs[1]);
-			// SetCurrentArea clamps against the short level, so the short level has to be set
-			// first.
 			theSortieStatus.SetAreaWreck(itsOldPrefs[2]);
 			theSortieStatus.SetClearCount(itsOldPrefs[3]);
 		}

@@ -2,7 +2,7 @@ public class GlobalData
 {
 	public static readonly int DefaultArm = 26;
 	/// <summary>
-	/// SortieStatus caps area wrecks at BossId + 3.
+	/// GameStatusSortie caps area wrecks at BossId + 3.
 	/// </summary>
 	public static readonly int BossId = 12;
 }
